@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Sdk.Sfc;
 using Microsoft.SqlServer.Management.Smo;
 
 namespace ScirptMultipleUrn
