@@ -56,10 +56,10 @@ namespace ScirptMultipleUrn
             // This requires generation of separate scripts for drop and create. 
             
             scripter.Options.FileName = "AWCreates.sql";
-            // Passing false walks toward objects that depend on the listed tables rather than
-            // those they depend on; the walk at 58 turns the tree into an ordered list so the
+            // Passing true walks toward the objects the listed tables depend on, so they are
+            // created first; the walk below turns the tree into an ordered list so the
             // script can run in sequence.
-            DependencyTree dtree = scripter.DiscoverDependencies(urns, false);
+            DependencyTree dtree = scripter.DiscoverDependencies(urns, true);
             DependencyCollection dependencies = scripter.WalkDependencies(dtree);
             scripter.ScriptWithList(dependencies);
 
